@@ -5,7 +5,7 @@ namespace Gardavik.EnergyLabelRegistration.Model.General
     /// <summary>
     /// EpOnlineData stays null until it is assigned, so check it before using its counts.
     /// </summary>
-    public class EnergyLabelRegistrationManager : DomainObject, IEnergyLabelRegistrationManager
+    public partial class EnergyLabelRegistrationManager : DomainObject, IEnergyLabelRegistrationManager
     {
         private EpOnlineData _epOnlineData;
 

@@ -5,9 +5,16 @@ using Gardavik.Framework.Model;
 
 namespace Gardavik.EnergyLabelRegistration.Model.General
 {
-    public class EpOnlineData : DomainObject
+    public partial class EpOnlineData : DomainObject
     {
         private ObservableCollection<MonitoringFile> _monitoringFileCollection;
+        private string _jwtToken;
+
+        public virtual string JwtToken
+        {
+            get => _jwtToken;
+            set => SetProperty(ref _jwtToken, value);
+        }
 
         public virtual ObservableCollection<MonitoringFile> MonitoringFileCollection
         {

@@ -10,7 +10,7 @@ namespace Gardavik.EnergyLabelRegistration.Model.General
     /// One processed file with its identifiers, registration state and registry replies.
     /// EpOnlineData derives all its overview counts from these fields.
     /// </summary>
-    public class MonitoringFile : DomainObject
+    public partial class MonitoringFile : DomainObject
     {
         private string _file;
         private string _name;
@@ -32,6 +32,7 @@ namespace Gardavik.EnergyLabelRegistration.Model.General
         private IList<EpOnlineResponse> _xmlResponses = new List<EpOnlineResponse>();
         private bool _registered;
         private int _registeredReferenceBuildings;
+        private bool _completed;
         private HttpStatusCode _statusCode;
         private string _jsonResponseContent;
         private HttpStatusCode _bijlageStatusCode;
@@ -150,6 +151,12 @@ namespace Gardavik.EnergyLabelRegistration.Model.General
         public virtual int PdfsRetrieved
         {
             get => _xmlResponses.Count(x => x.PdfRetrieved);
+        }
+
+        public virtual bool Completed
+        {
+            get => _completed;
+            set => SetProperty(ref _completed, value);
         }
 
         public virtual HttpStatusCode StatusCode
