@@ -62,7 +62,7 @@ namespace Gardavik.Tests
             Directory.Delete(_folder, true);
         }
 
-        private static void Set<T>(T instance)
+        internal static void Set<T>(T instance)
         {
             ServiceLocator.Container.Release(typeof(T));
             ServiceLocator.Container.Register(instance);

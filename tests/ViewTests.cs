@@ -7,7 +7,6 @@ using Gardavik.EnergyLabelRegistration.Config;
 using Gardavik.EnergyLabelRegistration.Model.General;
 using Gardavik.EnergyLabelRegistration.Presenters.MainForm;
 using Gardavik.EnergyLabelRegistration.Views.MainForm;
-using Gardavik.Framework.Common;
 using Gardavik.Framework.Views;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
@@ -19,16 +18,10 @@ namespace Gardavik.Tests
     /// </summary>
     public class ViewTests
     {
-        private static void Set<T>(T instance)
-        {
-            ServiceLocator.Container.Release(typeof(T));
-            ServiceLocator.Container.Register(instance);
-        }
-
         private static UltraGrid ShowGrid(bool tailoredAdvice, params MonitoringFile[] files)
         {
-            Set(new UserSettings { TailoredAdvice = tailoredAdvice });
-            Set<IEnergyLabelRegistrationManager>(new EnergyLabelRegistrationManager { EpOnlineData = new EpOnlineData { MonitoringFileCollection = new ObservableCollection<MonitoringFile>(files) } });
+            RegistrationTests.Set(new UserSettings { TailoredAdvice = tailoredAdvice });
+            RegistrationTests.Set<IEnergyLabelRegistrationManager>(new EnergyLabelRegistrationManager { EpOnlineData = new EpOnlineData { MonitoringFileCollection = new ObservableCollection<MonitoringFile>(files) } });
             var control = new MonitoringFileGridUserControl();
             new MonitoringFileGridPresenter(control).InitView();
             return control.Controls.OfType<UltraGrid>().Single();
@@ -68,7 +61,7 @@ namespace Gardavik.Tests
         {
             using (var server = new EpOnline.EpOnlineServer(new Random().Next(40000, 50000)))
             {
-                Set(new ApplicationSettings { TokenEndpointPath = "/token" });
+                RegistrationTests.Set(new ApplicationSettings { TokenEndpointPath = "/token" });
                 var visitor = new TaskStringVisitor();
                 var parent = new FakeEpOnlineView();
                 using (var view = new RetrieveTokenView(parent, visitor, server.HostUrl))
