@@ -46,8 +46,11 @@ namespace Gardavik.Tests
             RegistrationAction = action;
             ExecuteEnabled = false;
             ExecuteClicked?.Invoke(this, EventArgs.Empty);
-            var ended = await Task.WhenAny(_run.Task, Task.Delay(30000));
-            Assert(ended == _run.Task, "the run did not end");
+            if (await Task.WhenAny(_run.Task, Task.Delay(30000)) != _run.Task)
+            {
+                throw new TimeoutException("The run did not end.");
+            }
+
             await Task.Delay(50);
             return _run.Task.Result;
         }
@@ -100,14 +103,6 @@ namespace Gardavik.Tests
         {
             Calls.Add(call);
             _run.TrySetResult(call);
-        }
-
-        private static void Assert(bool condition, string message)
-        {
-            if (!condition)
-            {
-                throw new TimeoutException(message);
-            }
         }
     }
 }

@@ -192,7 +192,6 @@ namespace Gardavik.EnergyLabelRegistration.Presenters.MainForm
                 View.RefreshGridList();
             }
 
-            View.RefreshGridList();
             if (failed)
             {
                 if (View.RegistrationFailedOpenLogFile())
