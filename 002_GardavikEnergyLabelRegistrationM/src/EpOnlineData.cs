@@ -10,15 +10,11 @@ namespace Gardavik.EnergyLabelRegistration.Model.General
         private ObservableCollection<MonitoringFile> _monitoringFileCollection;
         private string _jwtToken;
 
-        public virtual string JwtToken
-        {
-            get => _jwtToken;
-            set => SetProperty(ref _jwtToken, value);
-        }
-
         public virtual ObservableCollection<MonitoringFile> MonitoringFileCollection
         {
             get => _monitoringFileCollection;
+            // Only swapping the collection is reported here; adding or removing items raises the
+            // collection's own CollectionChanged event.
             set => SetProperty(ref _monitoringFileCollection, value);
         }
 

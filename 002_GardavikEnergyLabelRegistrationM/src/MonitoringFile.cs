@@ -113,6 +113,7 @@ namespace Gardavik.EnergyLabelRegistration.Model.General
         public virtual int References
         {
             get => _references;
+            // No range check is applied, so zero and negative counts are stored as given.
             set => SetProperty(ref _references, value);
         }
 
@@ -151,12 +152,6 @@ namespace Gardavik.EnergyLabelRegistration.Model.General
         public virtual int PdfsRetrieved
         {
             get => _xmlResponses.Count(x => x.PdfRetrieved);
-        }
-
-        public virtual bool Completed
-        {
-            get => _completed;
-            set => SetProperty(ref _completed, value);
         }
 
         public virtual HttpStatusCode StatusCode
