@@ -170,6 +170,11 @@ namespace Gardavik.Tests
         public async Task RegisterWritesTheRepliesIntoTheFilesAndSavesEachPdf()
         {
             Start("traditional", false);
+            // Reference building 16 is known by its address alone; its empty letter and addition match number 12 too.
+            var lindelaan = Xml("Lindelaan12.xml");
+            var bagIdentification = lindelaan.SelectSingleNode("//ReferenceBuilding[.//Number='16']//BAGIdentification");
+            bagIdentification.ParentNode.RemoveChild(bagIdentification);
+            lindelaan.Save(Path.Combine(_folder, "Lindelaan12.xml"));
             Assert.Equal(nameof(IEpOnlineView.RegistrationCompletedSuccessfully), await _view.Execute(RegistrationActionType.RegisterEnergyLabel));
             Assert.Equal(new[] { 50, 100 }, _view.Progress);
             Assert.Contains(_view.Calls, x => x.StartsWith("Geregistreerde certificaten: 2/2") && x.Contains("Geregistreerde referenties: 2/2"));
@@ -188,6 +193,7 @@ namespace Gardavik.Tests
             }
 
             Assert.True(System.IO.File.Exists(Path.Combine(_folder, $"1234AB-14-- (Definitief label {certificaatnummer}).pdf")));
+            Assert.True(System.IO.File.Exists(Path.Combine(_folder, $"1234AB-16-- (Definitief label {certificaatnummer}).pdf")));
             Assert.Equal("9876ZY-3-B2-Vleugel Oost (Voorlopig label ", Xml("Stationsweg3.xml").SelectSingleNode("//MainBuilding/EPOnlineResponse/pdfBestandsnaam").InnerText.Substring(0, 42));
 
             // Registered files are not sent again.

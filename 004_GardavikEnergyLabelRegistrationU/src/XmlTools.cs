@@ -478,18 +478,17 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
                 return false;
             }
 
-            // Any single clause can match on its own. Only the first clause checks postcode and
-            // house number, so a letter, addition or sequence match alone is enough. Null address
-            // fields in the reply throw.
+            // Postcode and house number must match, and so must each of letter, addition and
+            // building mark that the reply fills in. Null address fields in the reply throw.
             location = jsonRegistrationResponse.ObjectLocaties.FirstOrDefault(l =>
-                (l.Postadres.Postcode.Equals(objectLocation.TpgIdentification.Postcode) &&
-                 l.Postadres.Huisnummer.Equals(objectLocation.TpgIdentification.Huisnummer) &&
-                 string.IsNullOrEmpty(l.Postadres.Huisletter)) ||
-                (l.Postadres.Huisletter.Equals(objectLocation.TpgIdentification.Huisletter) &&
-                 string.IsNullOrEmpty(l.Postadres.Huisnummertoevoeging)) ||
-                (l.Postadres.Huisnummertoevoeging.Equals(objectLocation.TpgIdentification.Toevoeging) &&
-                 string.IsNullOrEmpty(l.Postadres.Gebouwaanduiding)) ||
-                (l.Postadres.Gebouwaanduiding.Equals(objectLocation.TpgIdentification.Volgnummer)));
+                l.Postadres.Postcode.Equals(objectLocation.TpgIdentification.Postcode) &&
+                l.Postadres.Huisnummer.Equals(objectLocation.TpgIdentification.Huisnummer) &&
+                (string.IsNullOrEmpty(l.Postadres.Huisletter) ||
+                 l.Postadres.Huisletter.Equals(objectLocation.TpgIdentification.Huisletter)) &&
+                (string.IsNullOrEmpty(l.Postadres.Huisnummertoevoeging) ||
+                 l.Postadres.Huisnummertoevoeging.Equals(objectLocation.TpgIdentification.Toevoeging)) &&
+                (string.IsNullOrEmpty(l.Postadres.Gebouwaanduiding) ||
+                 l.Postadres.Gebouwaanduiding.Equals(objectLocation.TpgIdentification.Volgnummer)));
 
             return location != null;
         }
