@@ -33,7 +33,7 @@ namespace Gardavik.Framework.Utils
 
         public static string GetPath(string[] commandLine, string option)
         {
-            return GetValueByOption(commandLine, option).Trim('"', '\'');
+            return GetValueByOption(commandLine, option)?.Trim('"', '\'');
         }
 
         public static bool HasOption(string[] commandLine, string option)
