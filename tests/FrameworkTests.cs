@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Gardavik.EnergyLabelRegistration.Utils.IO;
@@ -58,6 +59,8 @@ namespace Gardavik.Tests
                 Assert.Throws<ArgumentOutOfRangeException>(() => container.TryResolve(-2, out string _));
                 Assert.False(container.TryResolve(50, out string none));
                 Assert.Null(none);
+                // A wait that timed out leaves no handler behind.
+                Assert.Null(typeof(ServiceContainer).GetField(nameof(ServiceContainer.NewRegistration), BindingFlags.Instance | BindingFlags.NonPublic).GetValue(container));
 
                 // A registration of another type does not end the wait.
                 var registration = Task.Run(() =>
@@ -127,6 +130,7 @@ namespace Gardavik.Tests
             Assert.True(CommandLine.HasOption(commandLine, "tailoredAdvice"));
             Assert.True(CommandLine.HasOption(commandLine, "debug"));
             Assert.Null(CommandLine.GetValueByOption(commandLine, "debug"));
+            Assert.Null(CommandLine.GetPath(commandLine, "debug"));
             Assert.False(CommandLine.HasOption(commandLine, "Directory"));
             Assert.False(CommandLine.HasOption(new[] { "-program" }, "program"));
         }

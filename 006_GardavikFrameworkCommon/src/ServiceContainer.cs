@@ -185,6 +185,8 @@ namespace Gardavik.Framework.Common
 				// The signal only says the type was registered. The lookup is repeated because the
 				// registration may already have been released.
 				withinTimeframe = tryResolveWaitHandle.WaitOne(millisecondsTimeout, false) && TryResolve(componentType, out instance);
+				// The handler goes here too, so a wait that timed out leaves none behind.
+				NewRegistration -= eh;
 			}
 			return withinTimeframe;
 		}
@@ -199,11 +201,12 @@ namespace Gardavik.Framework.Common
 		/// <param name="instance">The instance of the service</param>
 		public void Register<T>(T instance)
 		{
-			// Only class types are checked for null. Value types cannot be null.
+			// Only reference types, interfaces among them, are checked for null. Value types cannot
+			// be null.
 			var registrationType = typeof (T);
 
 			// don't register null's for reference types :-)
-			if (registrationType.IsClass && ((object)(instance) == null))
+			if (!registrationType.IsValueType && ((object)(instance) == null))
 			{
 				throw new ArgumentNullException(nameof(instance));
 			}
