@@ -64,6 +64,8 @@ namespace Gardavik.EnergyLabelRegistration.Views.MainForm
             // provider are ignored.
             if (eventArgs.Address.StartsWith(_epOnlineApiHostUrl))
             {
+                // The load handler is added once; later addresses on the host add no second one.
+                _chromiumWebBrowser.AddressChanged -= BrowserAddressChanged;
                 _chromiumWebBrowser.LoadingStateChanged += (s, e) =>
                 {
                     if (e.IsLoading == false)
