@@ -170,7 +170,7 @@ namespace Gardavik.Tests
         public async Task RegisterWritesTheRepliesIntoTheFilesAndSavesEachPdf()
         {
             Start("traditional", false);
-            // Reference building 16 is known by its address alone; its empty letter and addition match number 12 too.
+            // Reference building 16 is known by its address alone and must not take number 12's reply.
             var lindelaan = Xml("Lindelaan12.xml");
             var bagIdentification = lindelaan.SelectSingleNode("//ReferenceBuilding[.//Number='16']//BAGIdentification");
             bagIdentification.ParentNode.RemoveChild(bagIdentification);
