@@ -29,7 +29,7 @@ namespace Gardavik.Tests
         public bool ExecuteEnabled { get; set; }
         public bool ShadowVisible { get; set; }
         public bool ShadowChecked { get; set; } = true;
-        public string SetLoginDetails { get; set; }
+        public string LoginDetails { get; set; }
         public bool LogOutVisible { get; set; }
         public int MaxBandDepth { get; set; } = 1;
 

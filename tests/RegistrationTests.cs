@@ -140,13 +140,13 @@ namespace Gardavik.Tests
             Start("traditional", false);
             Assert.Equal(nameof(IEpOnlineView.RegistrationCompletedSuccessfully), await _view.Execute(RegistrationActionType.RetrievePdfFiles));
             Assert.False(string.IsNullOrEmpty(Data.JwtToken));
-            Assert.Equal(_shadowServer.HostUrl, _view.SetLoginDetails);
+            Assert.Equal(_shadowServer.HostUrl, _view.LoginDetails);
             Assert.True(_view.LogOutVisible);
             Assert.True(_view.ExecuteEnabled);
 
             _view.ClickLogOut();
             Assert.Null(Data.JwtToken);
-            Assert.Equal(string.Empty, _view.SetLoginDetails);
+            Assert.Equal(string.Empty, _view.LoginDetails);
             Assert.False(_view.LogOutVisible);
 
             await _view.Execute(RegistrationActionType.RetrievePdfFiles);

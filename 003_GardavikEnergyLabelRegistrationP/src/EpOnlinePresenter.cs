@@ -122,7 +122,7 @@ namespace Gardavik.EnergyLabelRegistration.Presenters.MainForm
         private void ViewOnLogOutClicked(object sender, EventArgs e)
         {
             EpOnlineData.JwtToken = null;
-            View.SetLoginDetails = string.Empty;
+            View.LoginDetails = string.Empty;
             View.LogOutVisible = false;
         }
 
@@ -153,7 +153,7 @@ namespace Gardavik.EnergyLabelRegistration.Presenters.MainForm
             }
 
             EpOnlineData.JwtToken = token;
-            View.SetLoginDetails = _epOnlineApiHostUrl;
+            View.LoginDetails = _epOnlineApiHostUrl;
             View.LogOutVisible = true;
             return true;
         }

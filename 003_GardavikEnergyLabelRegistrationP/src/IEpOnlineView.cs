@@ -22,7 +22,7 @@ namespace Gardavik.EnergyLabelRegistration.Presenters.MainForm
 
         bool ShadowChecked { get; }
 
-        string SetLoginDetails { get; set; }
+        string LoginDetails { get; set; }
 
         bool LogOutVisible { get; set; }
 

@@ -80,7 +80,7 @@ namespace Gardavik.EnergyLabelRegistration.Views.MainForm
 
         public bool ShadowChecked => chkShadow.Checked;
         
-        public string SetLoginDetails
+        public string LoginDetails
         {
             get => lblLoginDetails.Text;
             set => lblLoginDetails.Text = value;
