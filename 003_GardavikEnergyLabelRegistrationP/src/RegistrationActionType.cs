@@ -24,10 +24,7 @@ namespace Gardavik.EnergyLabelRegistration.Presenters.MainForm
             ResourceType = typeof(Properties.Resources))]
         ReplaceEnergyLabel,
 
-        /// <summary>
-        /// This member's resource key is RelableEnergyLabel, which differs from the member name.
-        /// </summary>
-        [Display(Name = nameof(Properties.Resources.RelableEnergyLabel),
+        [Display(Name = nameof(Properties.Resources.RelabelEnergyLabel),
             ResourceType = typeof(Properties.Resources))]
         RelabelEnergyLabel,
 

@@ -154,9 +154,9 @@ namespace Gardavik.EnergyLabelRegistration.Presenters.MainForm.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Nieuw energielabel.
         /// </summary>
-        public static string RelableEnergyLabel {
+        public static string RelabelEnergyLabel {
             get {
-                return ResourceManager.GetString("RelableEnergyLabel", resourceCulture);
+                return ResourceManager.GetString("RelabelEnergyLabel", resourceCulture);
             }
         }
         
