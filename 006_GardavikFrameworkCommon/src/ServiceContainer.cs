@@ -102,9 +102,9 @@ namespace Gardavik.Framework.Common
 		/// <returns><c>True</c> when the instance was resolved, otherwise <c>false</c>.</returns>
 		public bool TryResolve<T>(out T instance)
 		{
-			var result = TryResolve(typeof(T), out var iInstance);
-			// When nothing was resolved, iInstance is null and a reference type receives null.
-			instance = (T)iInstance;
+			var result = TryResolve(typeof(T), out var resolved);
+			// When nothing was resolved, resolved is null and a reference type receives null.
+			instance = (T)resolved;
 			return result;
 		}
 
@@ -137,8 +137,8 @@ namespace Gardavik.Framework.Common
 
 		public bool TryResolve<T>(int millisecondsTimeout, out T instance)
 		{
-			var result = TryResolve(typeof(T), millisecondsTimeout, out var iInstance);
-			instance = (T)iInstance;
+			var result = TryResolve(typeof(T), millisecondsTimeout, out var resolved);
+			instance = (T)resolved;
 			return result;
 		}
 
@@ -159,25 +159,25 @@ namespace Gardavik.Framework.Common
 			// An AutoResetEvent stays signalled until the wait, so a registration made after the
 			// first check but before WaitOne still releases the wait.
 			var tryResolveWaitHandle = new AutoResetEvent(false);
-			EventHandler<TypeEventArgs> eh = null;
-			eh = (s, e) =>
+			EventHandler<TypeEventArgs> handler = null;
+			handler = (s, e) =>
 			{
 				// Registrations of other types must not wake this waiter.
 				if (e.EventType != componentType) { return; }
-				tryResolveWaitHandle.Set();//釋放控制權(WaitOne)
+				tryResolveWaitHandle.Set(); // releases the WaitOne below
 				// The handler removes itself after the first matching registration, so it fires at
 				// most once.
-				NewRegistration -= eh;
+				NewRegistration -= handler;
 			};
 
 			// The handler is subscribed before the first check so a registration between the check
 			// and the wait is not missed.
-			NewRegistration += eh;
+			NewRegistration += handler;
 			bool withinTimeframe;
 			if (TryResolve(componentType, out instance))
 			{
 				// The handler is not needed once the first check succeeds.
-				NewRegistration -= eh;
+				NewRegistration -= handler;
 				withinTimeframe = true; //stop waiting since instance is resolved
 			}
 			else
@@ -186,7 +186,7 @@ namespace Gardavik.Framework.Common
 				// registration may already have been released.
 				withinTimeframe = tryResolveWaitHandle.WaitOne(millisecondsTimeout, false) && TryResolve(componentType, out instance);
 				// The handler goes here too, so a wait that timed out leaves none behind.
-				NewRegistration -= eh;
+				NewRegistration -= handler;
 			}
 			return withinTimeframe;
 		}
@@ -206,7 +206,7 @@ namespace Gardavik.Framework.Common
 			var registrationType = typeof (T);
 
 			// don't register null's for reference types :-)
-			if (!registrationType.IsValueType && ((object)(instance) == null))
+			if (!registrationType.IsValueType && instance == null)
 			{
 				throw new ArgumentNullException(nameof(instance));
 			}
@@ -398,13 +398,13 @@ namespace Gardavik.Framework.Common
 
 		#region internal properties
 
-        #endregion
+		internal int RegistrationCount => _typesWithInstance.Count + _typesWithFactoryMethods.Count;
 
-        internal int RegistrationCount => _typesWithInstance.Count + _typesWithFactoryMethods.Count;
+		#endregion
 
 		#region IDisposable implementation
 
-        public void Dispose()
+		public void Dispose()
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
