@@ -214,11 +214,11 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
             var referenceBuildingVboList = xdoc.SelectSingleNode(".//ReferenceBuildingList")?.SelectNodes("./ReferenceBuilding");
             if (referenceBuildingVboList != null)
             {
-                foreach (var referenceBuilding in referenceBuildingVboList)
+                foreach (XmlNode referenceBuilding in referenceBuildingVboList)
                 {
                     // The same reply is matched against each reference building. Only the ones
                     // that yield a response are counted as registered.
-                    buildingRegistrationResponse = CreateResponseTraditional((XmlNode) referenceBuilding, rootToken, monitoringFile.CertificateStatus);
+                    buildingRegistrationResponse = CreateResponseTraditional(referenceBuilding, rootToken, monitoringFile.CertificateStatus);
                     if (buildingRegistrationResponse != null)
                     {
                         monitoringFile.XmlResponses.Add(buildingRegistrationResponse);
@@ -366,7 +366,7 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
             };
         }
 
-        internal static void CreateEPOnlineResponseNode(XmlNode node, EpOnlineResponse jsonResponse)
+        internal static void CreateEPOnlineResponseNode(XmlNode node, EpOnlineResponse epOnlineResponse)
         {
             // The empty namespace mapping keeps xmlns attributes off the serialized response
             // element.
@@ -377,7 +377,7 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
             {
                 var serializer = new XmlSerializer(typeof(EpOnlineResponse));
                 writer.WriteWhitespace(string.Empty);
-                serializer.Serialize(writer, jsonResponse, xmlns);
+                serializer.Serialize(writer, epOnlineResponse, xmlns);
                 writer.Close();
             }
         }
