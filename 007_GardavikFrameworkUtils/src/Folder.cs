@@ -10,7 +10,7 @@ namespace Gardavik.Framework.Utils
             {
                 // A randomly named file with DeleteOnClose is removed on dispose, so the check
                 // leaves nothing behind.
-                using (var fs = File.Create(Path.Combine(dirPath, Path.GetRandomFileName()), 1, FileOptions.DeleteOnClose))
+                using (File.Create(Path.Combine(dirPath, Path.GetRandomFileName()), 1, FileOptions.DeleteOnClose))
                 {
                 }
                 return true;
