@@ -136,7 +136,7 @@ namespace Gardavik.EnergyLabelRegistration
          try
          {
             // Logging failures are swallowed so the user still sees the dialog.
-            Logger.Fatal($"An error occurred causing Assets to shutdown.", ex);
+            Logger.Fatal("An error occurred causing Assets to shutdown.", ex);
          }
          catch
          {

@@ -170,7 +170,7 @@ namespace Gardavik.EnergyLabelRegistration.Views.MainForm
             // The label shows for 0 to 100, but the value is only set for 1 to 100. SetProgress(0)
             // shows the label over the previous value, and SetProgress(150) hides the label and
             // keeps the value.
-            tlbStatus.Panels[ProgressKey].ProgressBarInfo.ShowLabel = percentage < 0 || percentage > 100 ? false : true;
+            tlbStatus.Panels[ProgressKey].ProgressBarInfo.ShowLabel = percentage >= 0 && percentage <= 100;
 
             if (percentage > 0 && percentage <= 100)
             {
