@@ -42,10 +42,10 @@ namespace Gardavik.EnergyLabelRegistration.Views.MainForm
         private Panel pnlWebBrowser;
 
         private UltraFormManager ultraFormManager;
-        private UltraFormDockArea _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left;
-        private UltraFormDockArea _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right;
-        private UltraFormDockArea _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top;
-        private UltraFormDockArea _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom;
+        private UltraFormDockArea _RetrieveTokenView_UltraFormManager_Dock_Area_Left;
+        private UltraFormDockArea _RetrieveTokenView_UltraFormManager_Dock_Area_Right;
+        private UltraFormDockArea _RetrieveTokenView_UltraFormManager_Dock_Area_Top;
+        private UltraFormDockArea _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom;
 
         /// <summary>
         /// Required method for Designer support - do not modify
@@ -58,10 +58,10 @@ namespace Gardavik.EnergyLabelRegistration.Views.MainForm
             var resources = new ComponentResourceManager(typeof(RetrieveTokenView));
             pnlWebBrowser = new Panel();
             ultraFormManager = new UltraFormManager(components);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top = new UltraFormDockArea();
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom = new UltraFormDockArea();
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left = new UltraFormDockArea();
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right = new UltraFormDockArea();
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top = new UltraFormDockArea();
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom = new UltraFormDockArea();
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left = new UltraFormDockArea();
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right = new UltraFormDockArea();
             ((ISupportInitialize)ultraFormManager).BeginInit();
             SuspendLayout();
             // 
@@ -85,56 +85,56 @@ namespace Gardavik.EnergyLabelRegistration.Views.MainForm
             ultraFormManager.FormStyleSettings.CaptionAreaAppearance = appearance;
             ultraFormManager.FormStyleSettings.Style = UltraFormStyle.Office2013;
             // 
-            // _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top
+            // _RetrieveTokenView_UltraFormManager_Dock_Area_Top
             // 
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.AccessibleRole = AccessibleRole.Grouping;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(83)))), ((int)(((byte)(91)))), ((int)(((byte)(99)))));
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.DockedPosition = DockedPosition.Top;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.ForeColor = System.Drawing.SystemColors.ControlText;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.FormManager = ultraFormManager;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.Location = new System.Drawing.Point(0, 0);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.Margin = new Padding(4, 4, 4, 4);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.Name = "_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top";
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top.Size = new System.Drawing.Size(867, 38);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.AccessibleRole = AccessibleRole.Grouping;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.BackColor = Color.FromArgb(83, 91, 99);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.DockedPosition = DockedPosition.Top;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.ForeColor = System.Drawing.SystemColors.ControlText;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.FormManager = ultraFormManager;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.Location = new System.Drawing.Point(0, 0);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.Margin = new Padding(4, 4, 4, 4);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.Name = "_RetrieveTokenView_UltraFormManager_Dock_Area_Top";
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Top.Size = new System.Drawing.Size(867, 38);
             // 
-            // _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom
+            // _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom
             // 
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.AccessibleRole = AccessibleRole.Grouping;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(83)))), ((int)(((byte)(91)))), ((int)(((byte)(99)))));
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.DockedPosition = DockedPosition.Bottom;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.ForeColor = System.Drawing.SystemColors.ControlText;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.FormManager = ultraFormManager;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.InitialResizeAreaExtent = 1;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 1168);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.Margin = new Padding(4, 4, 4, 4);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.Name = "_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom";
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom.Size = new System.Drawing.Size(867, 1);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.AccessibleRole = AccessibleRole.Grouping;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.BackColor = Color.FromArgb(83, 91, 99);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.DockedPosition = DockedPosition.Bottom;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.ForeColor = System.Drawing.SystemColors.ControlText;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.FormManager = ultraFormManager;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.InitialResizeAreaExtent = 1;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 1168);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.Margin = new Padding(4, 4, 4, 4);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.Name = "_RetrieveTokenView_UltraFormManager_Dock_Area_Bottom";
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Bottom.Size = new System.Drawing.Size(867, 1);
             // 
-            // _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left
+            // _RetrieveTokenView_UltraFormManager_Dock_Area_Left
             // 
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.AccessibleRole = AccessibleRole.Grouping;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(83)))), ((int)(((byte)(91)))), ((int)(((byte)(99)))));
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.DockedPosition = DockedPosition.Left;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.ForeColor = System.Drawing.SystemColors.ControlText;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.FormManager = ultraFormManager;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.InitialResizeAreaExtent = 1;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.Location = new System.Drawing.Point(0, 38);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.Margin = new Padding(4, 4, 4, 4);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.Name = "_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left";
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left.Size = new System.Drawing.Size(1, 1130);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.AccessibleRole = AccessibleRole.Grouping;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.BackColor = Color.FromArgb(83, 91, 99);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.DockedPosition = DockedPosition.Left;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.ForeColor = System.Drawing.SystemColors.ControlText;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.FormManager = ultraFormManager;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.InitialResizeAreaExtent = 1;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.Location = new System.Drawing.Point(0, 38);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.Margin = new Padding(4, 4, 4, 4);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.Name = "_RetrieveTokenView_UltraFormManager_Dock_Area_Left";
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Left.Size = new System.Drawing.Size(1, 1130);
             // 
-            // _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right
+            // _RetrieveTokenView_UltraFormManager_Dock_Area_Right
             // 
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.AccessibleRole = AccessibleRole.Grouping;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(83)))), ((int)(((byte)(91)))), ((int)(((byte)(99)))));
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.DockedPosition = DockedPosition.Right;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.ForeColor = System.Drawing.SystemColors.ControlText;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.FormManager = ultraFormManager;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.InitialResizeAreaExtent = 1;
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.Location = new System.Drawing.Point(866, 38);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.Margin = new Padding(4, 4, 4, 4);
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.Name = "_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right";
-            _EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right.Size = new System.Drawing.Size(1, 1130);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.AccessibleRole = AccessibleRole.Grouping;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.BackColor = Color.FromArgb(83, 91, 99);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.DockedPosition = DockedPosition.Right;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.ForeColor = System.Drawing.SystemColors.ControlText;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.FormManager = ultraFormManager;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.InitialResizeAreaExtent = 1;
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.Location = new System.Drawing.Point(866, 38);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.Margin = new Padding(4, 4, 4, 4);
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.Name = "_RetrieveTokenView_UltraFormManager_Dock_Area_Right";
+            _RetrieveTokenView_UltraFormManager_Dock_Area_Right.Size = new System.Drawing.Size(1, 1130);
             // 
             // RetrieveTokenView
             // 
@@ -142,10 +142,10 @@ namespace Gardavik.EnergyLabelRegistration.Views.MainForm
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(867, 1169);
             Controls.Add(pnlWebBrowser);
-            Controls.Add(_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Left);
-            Controls.Add(_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Right);
-            Controls.Add(_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Top);
-            Controls.Add(_EnergyLabelRegistrationMainForm_UltraFormManager_Dock_Area_Bottom);
+            Controls.Add(_RetrieveTokenView_UltraFormManager_Dock_Area_Left);
+            Controls.Add(_RetrieveTokenView_UltraFormManager_Dock_Area_Right);
+            Controls.Add(_RetrieveTokenView_UltraFormManager_Dock_Area_Top);
+            Controls.Add(_RetrieveTokenView_UltraFormManager_Dock_Area_Bottom);
             Icon = ((Icon)(resources.GetObject("$this.Icon")));
             Margin = new Padding(4, 4, 4, 4);
             Name = "RetrieveTokenView";
