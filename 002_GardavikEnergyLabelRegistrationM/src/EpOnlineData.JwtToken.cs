@@ -1,4 +1,3 @@
-using System.Collections.ObjectModel;
 using Gardavik.Framework.Model;
 
 namespace Gardavik.EnergyLabelRegistration.Model.General

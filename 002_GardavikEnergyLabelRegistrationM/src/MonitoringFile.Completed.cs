@@ -1,4 +1,3 @@
-using System.Net;
 using Gardavik.Framework.Model;
 
 namespace Gardavik.EnergyLabelRegistration.Model.General
