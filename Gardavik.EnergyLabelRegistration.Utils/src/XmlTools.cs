@@ -85,7 +85,7 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
                 xdoc.Load(reader);
             }
 
-            var mainBuildingNode = xdoc.SelectSingleNode(".//MainBuilding");
+            var mainBuildingNode = xdoc.SelectSingleNode($".//{MainBuildingNodeTag}");
             if (mainBuildingNode != null)
             {
                 var zipCode = mainBuildingNode.SelectSingleNode(".//ZipCode")?.InnerText ?? string.Empty;
@@ -96,10 +96,10 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
                 monitoringFile.BuildingAnnotation = mainBuildingNode.SelectSingleNode(".//BuildingAnnotation")?.InnerText ?? string.Empty;
             }
 
-            var referenceBuildingVboNode = xdoc.SelectSingleNode(".//ReferenceBuildingList");
+            var referenceBuildingVboNode = xdoc.SelectSingleNode($".//{ReferenceBuildingListNodeTag}");
             if (referenceBuildingVboNode != null)
             {
-                var referenceBuildings = referenceBuildingVboNode.SelectNodes(".//ReferenceBuilding");
+                var referenceBuildings = referenceBuildingVboNode.SelectNodes($".//{ReferenceBuildingNodeTag}");
                 monitoringFile.References = referenceBuildings?.Count ?? 0;
             }
 
@@ -194,7 +194,7 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
 
         private static bool MakeXmlDocumentTraditional(XmlDocument xdoc, MonitoringFile monitoringFile)
         {
-            var mainBuildingNode = xdoc.SelectSingleNode(".//MainBuilding");
+            var mainBuildingNode = xdoc.SelectSingleNode($".//{MainBuildingNodeTag}");
             if (mainBuildingNode == null)
             {
                 return false;
@@ -211,7 +211,7 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
 
             // Only direct ReferenceBuilding children of the list are used, while the count at read
             // time took descendants at any depth.
-            var referenceBuildingVboList = xdoc.SelectSingleNode(".//ReferenceBuildingList")?.SelectNodes("./ReferenceBuilding");
+            var referenceBuildingVboList = xdoc.SelectSingleNode($".//{ReferenceBuildingListNodeTag}")?.SelectNodes($"./{ReferenceBuildingNodeTag}");
             if (referenceBuildingVboList != null)
             {
                 foreach (XmlNode referenceBuilding in referenceBuildingVboList)
@@ -232,7 +232,7 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
 
         private static bool MakeXmlDocumentTailoredAdvice(XmlDocument xdoc, MonitoringFile monitoringFile)
         {
-            var taObjectNode = xdoc.SelectSingleNode(".//TAObject");
+            var taObjectNode = xdoc.SelectSingleNode($".//{TaObjectNodeTag}");
             if (taObjectNode == null)
             {
                 return false;
@@ -276,7 +276,7 @@ namespace Gardavik.EnergyLabelRegistration.Utils.IO
                 return null;
             }
 
-            var objectLocationNode = node.SelectSingleNode("./ObjectLocation");
+            var objectLocationNode = node.SelectSingleNode($"./{ObjectLocationNodeTag}");
             if (objectLocationNode == null)
             {
                 return null;
