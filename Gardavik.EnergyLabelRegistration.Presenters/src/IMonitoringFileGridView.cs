@@ -7,10 +7,6 @@ namespace Gardavik.EnergyLabelRegistration.Presenters.MainForm
     /// </summary>
     public interface IMonitoringFileGridView : Gardavik.Framework.Presenters.IGridListViewBase, Gardavik.Framework.Presenters.IView
     {
-        /// <summary>
-        /// SetColumnsInvisible ignores unknown keys, so callers can pass column names without first
-        /// checking that the grid has them.
-        /// </summary>
         int MaxBandDepth { get; set; }
 
         /// <summary>
